@@ -117,9 +117,7 @@ public class BunnyScript : MonoBehaviour {
                     rigd.AddForce(Vector3.up * 330);
                     onGround = false;
                 }
-                // The int overload of Random.Range excludes the upper bound, so Range(0, 1) always
-                // returns 0 here and only case 0 runs.
-                switch (Random.Range(0, 1))
+                switch (Random.Range(0, 2))
                 {
                     case 0:
                         // Priority is magnet, then shield, then glider. The glider plays no jump
@@ -541,7 +539,7 @@ public class BunnyScript : MonoBehaviour {
             if (col.gameObject.name.Contains("Carrot_for_Game"))
             {
                 Destroy(col.gameObject);
-                carrotCount += 1;
+                carrotCount += PowerUpsTrigger.coinDoubler ? 2 : 1;
             }
 
             // Entering a corner trigger arms a turn. Leaving it disarms the turn, so a swipe only
@@ -638,7 +636,7 @@ public class BunnyScript : MonoBehaviour {
                 {
                     anim.Play("Left");
                 }
-                targetx = (targetx == 0.75f ? 0.25f : (targetx == -0.375f ? -0.75f : -0.375f));
+                targetx = (targetx == 0.75f ? 0.375f : (targetx == -0.375f ? -0.75f : -0.375f));
                 break;
 
         }

@@ -51,12 +51,19 @@ public class gamemanager : MonoBehaviour {
 		if (gamepaused){
 			return;
 		}
+		if (startGame && Input.GetMouseButtonDown(0)){
+			startGame = false;
+			AnimationStart();
+		}
 		currentposition = transform.position;
 		distancedriven = Vector3.Distance(startingposition, currentposition);
 		
 		// Score is straight-line distance from the start times the multiplier: 150 units at 2
 		// gives 300.
 		score = distancedriven * scoreMult;
+		if (!levelcomplete && distancedriven >= maxdistance){
+			StartCoroutine(missioncomplete());
+		}
 	}
 	
 	IEnumerator missioncomplete(){
