@@ -40,8 +40,6 @@ namespace UnityEngine
 				: ua * (float)(Math.Sin((1 - t) * angle) / Math.Sin(angle)) + ub * (float)(Math.Sin(t * angle) / Math.Sin(angle));
 			return direction / direction.magnitude * (la + (lb - la) * t);
 		}
-
-		public override string ToString() => string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
 	}
 
 	public struct Quaternion

@@ -7,7 +7,6 @@ namespace UnityEngine
 		internal int buildIndex;
 		public float progress { get; internal set; }
 		public bool allowSceneActivation;
-		public bool isDone { get; internal set; }
 	}
 }
 

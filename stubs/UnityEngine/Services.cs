@@ -17,11 +17,10 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static bool down, up, held;
+		internal static bool down, up;
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetMouseButtonDown(int button) => button == 0 && down;
 		public static bool GetMouseButtonUp(int button) => button == 0 && up;
-		public static bool GetMouseButton(int button) => button == 0 && held;
 	}
 
 	public static class Debug
@@ -55,7 +54,7 @@ namespace UnityEngine
 			Console.WriteLine(clip == null ? "PlayOneShot was called with a null AudioClip." : "sound: " + clip.name);
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
