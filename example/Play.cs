@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -12,6 +13,7 @@ public static class Play {
 	static float bar = -1;
 	static string cameraState, board;
 	static bool failed, complete, panelShown;
+	static List<GameObject> powerUps = new List<GameObject>();
 
 	public static void Frame(){
 		Host.Step(1 / 60f);
@@ -33,8 +35,8 @@ public static class Play {
 		case "down": Swipe(0, -200); break;
 		case "left": Swipe(-200, 0); break;
 		case "right": Swipe(200, 0); break;
-		case "offline": Application.internetReachability = NetworkReachability.NotReachable; break;
-		case "online": Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; break;
+		case "offline": Host.SetOnline(false); break;
+		case "online": Host.SetOnline(true); break;
 		case "leaderboard": Canvas.ShowLeaderBeardBtn(); break;
 		case "close": Scenes.panel.DeActivateAnim(); break;
 		default: Console.WriteLine("unknown command: " + command); break;
@@ -67,6 +69,11 @@ public static class Play {
 			board = Scenes.leaderboardText.text;
 			Console.WriteLine("leaderboard: " + board.Trim().Replace("\n\n", "; "));
 		}
+		List<GameObject> spinning = Host.objects.Where(o => o.GetComponent<RotateScript>() != null).ToList();
+		foreach (GameObject powerUp in spinning.Except(powerUps)){
+			Console.WriteLine("power-up: " + powerUp.name + " x=" + powerUp.transform.position.x.ToString("F2") + " z=" + powerUp.transform.position.z.ToString("F1"));
+		}
+		powerUps = spinning;
 		if (Changed(ref panelShown, Scenes.panel.gameObject.activeSelf) && !panelShown){
 			Console.WriteLine("results panel: closed");
 		}

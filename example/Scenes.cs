@@ -90,10 +90,10 @@ public static class Scenes {
 		PowerUpsTrigger power = player.AddComponent<PowerUpsTrigger>();
 		InstantiatePowerUps spawner = player.AddComponent<InstantiatePowerUps>();
 		spawner.magnetDutation = spawner.coin2XDutation = spawner.gliderDutation = spawner.shieldDutation = 40;
-		spawner.magnet = Prefab("Magnet", new Vector3(0.4f, 0.4f, 0.4f), true).transform;
-		spawner.coin2X = Prefab("Coin2X", new Vector3(0.4f, 0.4f, 0.4f), true).transform;
-		spawner.shield = Prefab("Shield", new Vector3(0.4f, 0.4f, 0.4f), true).transform;
-		spawner.glider = Prefab("Glider", new Vector3(0.4f, 0.4f, 0.4f), true).transform;
+		spawner.magnet = Prefab("Magnet", new Vector3(0.8f, 0.4f, 0.4f), true).transform;
+		spawner.coin2X = Prefab("Coin2X", new Vector3(0.8f, 0.4f, 0.4f), true).transform;
+		spawner.shield = Prefab("Shield", new Vector3(0.8f, 0.4f, 0.4f), true).transform;
+		spawner.glider = Prefab("Glider", new Vector3(0.8f, 0.4f, 0.4f), true).transform;
 		SingleLineTraffic traffic = player.AddComponent<SingleLineTraffic>();
 		traffic.trafficcarobj = new[] { Prefab("HurdleCar", new Vector3(0.3f, 0.8f, 0.3f), false), Prefab("HurdleBus", new Vector3(0.3f, 1, 0.3f), false) };
 		traffic.CurrentLine = SingleLineTraffic.Line.Leftline;

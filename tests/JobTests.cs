@@ -21,7 +21,7 @@ public class JobTests {
 	public JobTests(){
 		Console.SetOut(output);
 		PlayerPrefs.DeleteAll();
-		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Host.SetOnline(true);
 		Random.InitState(1);
 		// Each test is a new start of the game, whose statics begin unset.
 		Canvas.oneTime = false;
@@ -46,8 +46,8 @@ public class JobTests {
 		RunUntil(() => gamemanager.runBunny);
 	}
 
-	static void RunUntil(Func<bool> condition, float seconds = 120){
-		float end = Time.time + seconds;
+	static void RunUntil(Func<bool> condition){
+		float end = Time.time + 120;
 		while (!condition()){
 			Assert.True(Time.time < end, "timed out");
 			Play.Frame();

@@ -58,7 +58,6 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>The host sets it.</summary>
-		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static NetworkReachability internetReachability { get; internal set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 	}
 }
