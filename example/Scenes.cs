@@ -30,11 +30,6 @@ public static class Scenes {
 		loading.AddComponent<LoadingScript>().loadingBar = loadingBar;
 	}
 
-	/// <summary>The x of each lane, as BunnyScript's lane tables have them.</summary>
-	public static float[] LaneX(){
-		return lanes == 2 ? new[] { -0.375f, 0.375f } : lanes == 4 ? new[] { -0.75f, -0.375f, 0.375f, 0.75f } : new[] { -0.75f, 0f, 0.75f };
-	}
-
 	static GameObject Box(string name, Transform parent, Vector3 position, Vector3 size, bool trigger){
 		GameObject box = new GameObject(name);
 		box.transform.SetParent(parent);
@@ -69,7 +64,8 @@ public static class Scenes {
 	}
 
 	static void Game(){
-		float[] laneX = LaneX();
+		// The x of each lane, as BunnyScript's lane tables have them.
+		float[] laneX = lanes == 2 ? new[] { -0.375f, 0.375f } : lanes == 4 ? new[] { -0.75f, -0.375f, 0.375f, 0.75f } : new[] { -0.75f, 0f, 0.75f };
 		GameObject[] hurdles = { Prefab("Hurdle", new Vector3(0.3f, 1, 0.3f), false), Prefab("HurdleFence", new Vector3(0.3f, 0.8f, 0.3f), false) };
 		GameObject carrotRow = new GameObject("CarrotRow");
 		for (int i = 0; i < 5; i++){
