@@ -394,8 +394,8 @@ public class BunnyScript : MonoBehaviour {
             }//running animations
             if (PowerUpsTrigger.glider)//only for gliding to align to two lane
             {
-                // While gliding, GliderRun is forced every physics step.
-                anim.Play("GliderRun");
+                // While gliding, GliderRun plays once the current clip, such as a lane change, has ended.
+                if (!anim.isPlaying) anim.Play("GliderRun");
                 transform.position = Vector3.Slerp(transform.position, new Vector3(transform.position.x, 5f, transform.position.z), 0.0175f);
             }
             if (dir == "Down")
@@ -726,6 +726,11 @@ public class BunnyScript : MonoBehaviour {
                     else if (PowerUpsTrigger.shield == true)
                     {
                         anim.Play("ShieldRight");
+                        break;
+                    }
+                    else if (PowerUpsTrigger.glider == true)
+                    {
+                        anim.Play("GliderRight");
                         break;
                     }
                     anim.Play("Right");

@@ -25,8 +25,6 @@ public class Canvas : MonoBehaviour {
 			instance = this;
 		isConnectedToInternet = false;
 		time = 0;
-		// isConnectedToInternet is set false only here; Update can set it true but never clears
-		// it.
 		if (Application.internetReachability != NetworkReachability.NotReachable)
 		{
 			isConnectedToInternet = true;
@@ -39,10 +37,7 @@ public class Canvas : MonoBehaviour {
 	}
 	void Update()
 	{
-		if (Application.internetReachability != NetworkReachability.NotReachable)
-		{
-			isConnectedToInternet = true;
-		}
+		isConnectedToInternet = Application.internetReachability != NetworkReachability.NotReachable;
 		// The time value throttles retries, since each attempt pushes it two units past
 		// BunnyScript.deltaTime. A successful load sets oneTime and stops further attempts.
 		if (!oneTime && time < BunnyScript.deltaTime && isConnectedToInternet && isAuthenticaed && PlayerPrefs.GetInt("GPGS") == 1)

@@ -42,8 +42,8 @@ public class PowerUpsTrigger : MonoBehaviour {
 			if (col.gameObject.name.Contains("Magnet")){
 				Destroy(col.gameObject);
 				magnet = true;
-				// Picking up a second magnet before this fires queues a second call, so the first
-				// timer still ends the effect early.
+				// A second magnet before this fires restarts the 10 s.
+				CancelInvoke("offMagnet");
 				Invoke("offMagnet",10.0f);
 				magnetFX.gameObject.SetActive(true);
 				anim.Play("Magnetjump");

@@ -44,13 +44,13 @@ public class SingleLineTraffic : MonoBehaviour {
 			zpoistion = transform.position.z;
 			
 			// Spawns when z passes within 3 units of a multiple of duration-range; cangenerate
-			// stops repeats inside that band, and if range reaches duration the modulus is zero.
+			// stops repeats inside that band.
 			if (zpoistion % (duration-range ) < 3 && cangenerate) {
 				cangenerate = false;
 
 				// range grows in steps of 10, with at most one more step per 50 s of play, which
-				// shortens the spawn spacing.
-				range = Random.Range(0,(int)(Time.timeSinceLevelLoad / 50))*10;
+				// shortens the spawn spacing; it stays below duration, so the spacing stays above 0.
+				range = Random.Range(0,Mathf.Min((int)(Time.timeSinceLevelLoad / 50), duration / 10))*10;
 				int trafficcarIdx = Random.Range(0 , trafficcarobj.Length);
 				Vector3 spawnPoint = new Vector3(xposition,0, BunnyScript.posZ + distance + Random.Range(0,10));
 				GameObject obj = Instantiate(trafficcarobj[trafficcarIdx] , spawnPoint, Quaternion.identity) as GameObject;

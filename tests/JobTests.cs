@@ -392,6 +392,15 @@ public class JobTests {
 			}
 		}
 		Assert.InRange(cars, 4, 5);
+
+		// With the script's own spacing of 10, cars go on appearing after 100 s, when a spawn may shorten it.
+		Begin(2);
+		player.GetComponent<SingleLineTraffic>().duration = 10;
+		manager.maxdistance = 100000;
+		RunUntil(() => Time.timeSinceLevelLoad > 110);
+		cars = Host.objects.Count(o => o.name.StartsWith("HurdleCar") || o.name.StartsWith("HurdleBus"));
+		Play.Run(10);
+		Assert.True(Host.objects.Count(o => o.name.StartsWith("HurdleCar") || o.name.StartsWith("HurdleBus")) > cars);
 	}
 
 	[Fact]

@@ -118,6 +118,7 @@ namespace UnityEngine
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
 		public static float Abs(float f) => Math.Abs(f);
+		public static int Min(int a, int b) => Math.Min(a, b);
 	}
 
 	public static class Random
