@@ -393,14 +393,16 @@ public class JobTests {
 		}
 		Assert.InRange(cars, 4, 5);
 
-		// With the script's own spacing of 10, cars go on appearing after 100 s, when a spawn may shorten it.
+		// With the script's own spacing of 10, cars go on appearing after 100 s, when a spawn may
+		// shorten that spacing.
+		int Cars() => Host.objects.Count(o => o.name.StartsWith("HurdleCar") || o.name.StartsWith("HurdleBus"));
 		Begin(2);
 		player.GetComponent<SingleLineTraffic>().duration = 10;
 		manager.maxdistance = 100000;
 		RunUntil(() => Time.timeSinceLevelLoad > 110);
-		cars = Host.objects.Count(o => o.name.StartsWith("HurdleCar") || o.name.StartsWith("HurdleBus"));
+		cars = Cars();
 		Play.Run(10);
-		Assert.True(Host.objects.Count(o => o.name.StartsWith("HurdleCar") || o.name.StartsWith("HurdleBus")) > cars);
+		Assert.True(Cars() > cars);
 	}
 
 	[Fact]
