@@ -509,7 +509,7 @@ public class BunnyScript : MonoBehaviour {
                 {
                     Destroy(collision.gameObject);
                     Invoke("ShieldOff",0.01f);
-                    GameObject fxthing = Instantiate(shieldFx, new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z), Quaternion.identity) as GameObject;
+                    GameObject fxthing = Instantiate(shieldFx, new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z), Quaternion.identity);
                     // The effect is parented to the runner so it moves along with it.
                     fxthing.transform.SetParent(transform);
                     shiledFxParticle.SetActive(false);
@@ -524,7 +524,7 @@ public class BunnyScript : MonoBehaviour {
                     // runner freezes in place.
                     gamemanager.gamefailed = true;
                     anim.Play("Death_1");
-                    particleEffect = Instantiate(deathFx, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity) as GameObject;
+                    particleEffect = Instantiate(deathFx, new Vector3(transform.position.x, 0, transform.position.z), Quaternion.identity);
                     particleEffect.transform.SetParent(transform);
                     AudioMangaer.sfxManager.PlayOneShot(Resources.Load("Sound/Die_Sound") as AudioClip);
                 }

@@ -23,7 +23,7 @@ public class HurdleGenerator : MonoBehaviour {
 	}
 
 	void placeHurdle(){
-		hurdle = Instantiate(hurdles[Random.Range(0, hurdles.Length)], transform.position, transform.rotation) as GameObject;
+		hurdle = Instantiate(hurdles[Random.Range(0, hurdles.Length)], transform.position, transform.rotation);
 		hurdle.transform.SetParent(transform);
 	}
 }

@@ -43,13 +43,12 @@ public class InstantiatePowerUps : MonoBehaviour {
 		// shield to spawn. Starting both at zero lets the magnet come first.
 		if(magnetTime<BunnyScript.deltaTime && !stopMagnet && magnetTimeOff == shieldTimeOff){
 
-			float scale = 0f;
 			// Random.Range with ints excludes the upper bound, so this picks 0 or 1, giving x =
 			// -0.75 or 0.75.
-			scale = Random.Range (0, 2) * 1.5f - 0.75f;
+			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
 			Vector3 magnetPos = new Vector3(scale,0.5f,distance);
 			magnetTime = BunnyScript.deltaTime + magnetDutation;
-			Transform magnetInst = (Transform)Instantiate(magnet, magnetPos, Quaternion.Euler(270f, 0, 0));
+			Instantiate(magnet, magnetPos, Quaternion.Euler(270f, 0, 0));
 			stopShield =true;
 			// Blocks shield spawns for 10 seconds after a magnet.
 			Invoke("StopShieldReset",10);
@@ -58,20 +57,18 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 		else if(coins2XTime<BunnyScript.deltaTime){
 
-			float scale = 0f;
-			scale = Random.Range (0, 2) * 1.5f - 0.75f;
+			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
 			Vector3 coin2XPos = new Vector3(scale,0.5f,distance);
 			coins2XTime = BunnyScript.deltaTime + coin2XDutation;
-			Transform coin2XInst = (Transform)Instantiate(coin2X, coin2XPos, Quaternion.Euler(0, 0, 0));
+			Instantiate(coin2X, coin2XPos, Quaternion.Euler(0, 0, 0));
 		}
 
 		else if(shieldTime<BunnyScript.deltaTime && !stopShield){
 
-			float scale = 0f;
-			scale = Random.Range (0, 2) * 1.5f - 0.75f;
+			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
 			Vector3 shieldPos = new Vector3(scale,0.5f,distance);
 			shieldTime = BunnyScript.deltaTime + shieldDutation;
-			Transform shieldInst = (Transform)Instantiate(shield, shieldPos, Quaternion.identity);
+			Instantiate(shield, shieldPos, Quaternion.identity);
 			stopMagnet = true;
 			Invoke("StopMagnetReset",10);
 			shieldTimeOff++;
@@ -79,11 +76,10 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 		else if(gliderTime<BunnyScript.deltaTime){
 
-			float scale = 0f;
-			scale = Random.Range (0, 2) * 1.5f - 0.75f;
+			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
 			Vector3 gliderPos = new Vector3(scale,0.5f,distance);
 			gliderTime = BunnyScript.deltaTime + gliderDutation;
-			Transform gliderInst = (Transform)Instantiate(glider, gliderPos, Quaternion.identity);
+			Instantiate(glider, gliderPos, Quaternion.identity);
 		}
 		}
 	}

@@ -11,12 +11,11 @@ public class InstnatiatePath : MonoBehaviour {
 	void  Start (){
 		str = "Righ";
 		instantiatedTracks = new GameObject[8];
-		SingleLineTraffic[] scriptsOnMe = this.transform.GetComponents<SingleLineTraffic>();
 		for (int track = 0; track < 8; track++){
 			
 			// Eight pieces are created once and reused; prefab index is track/2, so each of the
 			// first four prefabs gets two copies and tracks needs at least four entries.
-			instantiatedTracks[track] = (GameObject)Instantiate(tracks[track/2],Vector3.zero,Quaternion.identity);
+			instantiatedTracks[track] = Instantiate(tracks[track/2],Vector3.zero,Quaternion.identity);
 		}
 		distance = 715.5f;
 	}

@@ -53,7 +53,7 @@ public class SingleLineTraffic : MonoBehaviour {
 				range = Random.Range(0,Mathf.Min((int)(Time.timeSinceLevelLoad / 50), duration / 10))*10;
 				int trafficcarIdx = Random.Range(0 , trafficcarobj.Length);
 				Vector3 spawnPoint = new Vector3(xposition,0, BunnyScript.posZ + distance + Random.Range(0,10));
-				GameObject obj = Instantiate(trafficcarobj[trafficcarIdx] , spawnPoint, Quaternion.identity) as GameObject;
+				GameObject obj = Instantiate(trafficcarobj[trafficcarIdx] , spawnPoint, Quaternion.identity);
 				if(!obj.name.Contains("B"))
 				{
 					// Cars whose name lacks "B" are moved one lane (0.74) left, right or not at
