@@ -565,14 +565,14 @@ public class BunnyScript : MonoBehaviour {
 
     #region User Function
     /// <summary>
-    /// Moves one lane left according to noOfLanes, whose value matches the enum order (two, three,
-    /// four). The animation clip chosen follows the active power-up.
+    /// Moves one lane left according to noOfLanes (two, three or four lanes). The animation clip
+    /// chosen follows the active power-up.
     /// </summary>
     public void MoveLeft()
     {
-        switch ((int)noOfLanes)
+        switch (noOfLanes)
         {
-            case 0:
+            case NoOfLane.twoLane:
                 if (PowerUpsTrigger.magnet == true)
                 {
                     anim.Play("MagnetLeft");
@@ -593,7 +593,7 @@ public class BunnyScript : MonoBehaviour {
                 // further effect.
                 targetx = -0.375f;
                 break;
-            case 1:
+            case NoOfLane.threeLane:
                 // With three lanes, the runner moves only if it is not already in the leftmost
                 // lane. Values step from 0.75 to 0 to -0.75.
                 if (targetx >= 0)
@@ -619,7 +619,7 @@ public class BunnyScript : MonoBehaviour {
                     anim.Play("Left");
                 }
                 break;
-            case 2:
+            case NoOfLane.FourLane:
                 if (PowerUpsTrigger.magnet == true)
                 {
                     anim.Play("MagnetLeft");
@@ -647,9 +647,9 @@ public class BunnyScript : MonoBehaviour {
     /// </summary>
     public void MoveRight()
     {
-        switch ((int)noOfLanes)
+        switch (noOfLanes)
         {
-            case 0:
+            case NoOfLane.twoLane:
                 if (PowerUpsTrigger.magnet == true)
                 {
                     anim.Play("MagnetRight");
@@ -668,7 +668,7 @@ public class BunnyScript : MonoBehaviour {
                 }
                 targetx = 0.375f;
                 break;
-            case 1:
+            case NoOfLane.threeLane:
                 if (targetx <= 0)
                 {//but only if the lane to move is empty that is done by the targetx values
                     // With three lanes, values step from -0.75 to 0 to 0.75, and the runner moves
@@ -692,7 +692,7 @@ public class BunnyScript : MonoBehaviour {
                     anim.Play("Right");
                 }
                 break;
-            case 2:
+            case NoOfLane.FourLane:
                 // With four lanes, the leftmost lane moves to -0.375. Any other value goes to
                 // 0.375, unless it is already 0.375, in which case it goes to 0.75.
                 if (targetx == -0.75f)

@@ -60,7 +60,7 @@ public class InstantiatePowerUps : MonoBehaviour {
 			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
 			Vector3 coin2XPos = new Vector3(scale,0.5f,distance);
 			coins2XTime = BunnyScript.deltaTime + coin2XDutation;
-			Instantiate(coin2X, coin2XPos, Quaternion.Euler(0, 0, 0));
+			Instantiate(coin2X, coin2XPos, Quaternion.identity);
 		}
 
 		else if(shieldTime<BunnyScript.deltaTime && !stopShield){

@@ -74,7 +74,7 @@ public class InstnatiatePath : MonoBehaviour {
 							}
 						if (instantiatedTracks[rnd].transform.rotation.eulerAngles.y >= 268 ){
 								if (instantiatedTracks[rnd].transform.rotation.eulerAngles.y <= 272){
-									instantiatedTracks[rnd].transform.Rotate(new Vector3(0,0,0));
+									instantiatedTracks[rnd].transform.Rotate(Vector3.zero);
 								}
 							}
 						instantiatedTracks[rnd].transform.position = new Vector3(other.transform.position.x + 100f *Mathf.Sin(other.transform.rotation.eulerAngles.y* Mathf.PI/180),0,other.transform.position.z+ 100*Mathf.Cos(other.transform.rotation.eulerAngles.y* Mathf.PI/180));
@@ -122,12 +122,12 @@ public class InstnatiatePath : MonoBehaviour {
 						// Exact float comparison; 180 written by a rotation may come back as
 						// 179.99 and skip this reset.
 						if (instantiatedTracks[rnd].transform.rotation.eulerAngles.y == 180){
-							instantiatedTracks[rnd].transform.rotation = Quaternion.Euler(0,0,0);
+							instantiatedTracks[rnd].transform.rotation = Quaternion.identity;
 						}
 					}else if (other.name.Contains("Righ")){
 						instantiatedTracks[rnd].transform.position = new Vector3(other.transform.position.x + 100f,0,other.transform.position.z);
 						if (instantiatedTracks[rnd].transform.rotation.eulerAngles.y == 180){
-							instantiatedTracks[rnd].transform.rotation = Quaternion.Euler(0,0,0);
+							instantiatedTracks[rnd].transform.rotation = Quaternion.identity;
 						}
 					}else {
 						// Straight after straight: 100 units forward along the previous piece's

@@ -20,17 +20,17 @@ public class SingleLineTraffic : MonoBehaviour {
 	void Start () {
 		range = 0;
 		// The lane count selects the x table; lane values not listed leave xposition at 0.
-		switch((int)GetComponent<BunnyScript>().noOfLanes)
+		switch(GetComponent<BunnyScript>().noOfLanes)
 		{
-		case 0:
+		case BunnyScript.NoOfLane.twoLane:
 			
 			xposition = CurrentLine == Line.Leftline?-0.375f:0.375f ;
 			break;
-		case 1:
+		case BunnyScript.NoOfLane.threeLane:
 			xposition = CurrentLine == Line.Leftline?-0.75f: CurrentLine == Line.Centerline ?0: 0.75f ;
 			
 			break;
-		case 2:
+		case BunnyScript.NoOfLane.FourLane:
 			
 			xposition = CurrentLine == Line.Leftline?-3.75f: CurrentLine == Line.Centerline ? -0.75f: CurrentLine == Line.Rightline ?0.75f: 3.75f;
 			break;
