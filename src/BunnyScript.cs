@@ -509,9 +509,9 @@ public class BunnyScript : MonoBehaviour {
                 {
                     Destroy(collision.gameObject);
                     Invoke("ShieldOff",0.01f);
-                    GameObject fxthing = Instantiate(shieldFx, new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z), Quaternion.identity);
+                    GameObject shieldEffect = Instantiate(shieldFx, new Vector3(transform.position.x, transform.position.y + 0.2f, transform.position.z), Quaternion.identity);
                     // The effect is parented to the runner so it moves along with it.
-                    fxthing.transform.SetParent(transform);
+                    shieldEffect.transform.SetParent(transform);
                     shiledFxParticle.SetActive(false);
 
                 }

@@ -45,8 +45,8 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 			// Random.Range with ints excludes the upper bound, so this picks 0 or 1, giving x =
 			// -0.75 or 0.75.
-			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
-			Vector3 magnetPos = new Vector3(scale,0.5f,distance);
+			float x = Random.Range (0, 2) * 1.5f - 0.75f;
+			Vector3 magnetPos = new Vector3(x,0.5f,distance);
 			magnetTime = BunnyScript.deltaTime + magnetDutation;
 			Instantiate(magnet, magnetPos, Quaternion.Euler(270f, 0, 0));
 			stopShield =true;
@@ -57,16 +57,16 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 		else if(coins2XTime<BunnyScript.deltaTime){
 
-			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
-			Vector3 coin2XPos = new Vector3(scale,0.5f,distance);
+			float x = Random.Range (0, 2) * 1.5f - 0.75f;
+			Vector3 coin2XPos = new Vector3(x,0.5f,distance);
 			coins2XTime = BunnyScript.deltaTime + coin2XDutation;
 			Instantiate(coin2X, coin2XPos, Quaternion.identity);
 		}
 
 		else if(shieldTime<BunnyScript.deltaTime && !stopShield){
 
-			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
-			Vector3 shieldPos = new Vector3(scale,0.5f,distance);
+			float x = Random.Range (0, 2) * 1.5f - 0.75f;
+			Vector3 shieldPos = new Vector3(x,0.5f,distance);
 			shieldTime = BunnyScript.deltaTime + shieldDutation;
 			Instantiate(shield, shieldPos, Quaternion.identity);
 			stopMagnet = true;
@@ -76,8 +76,8 @@ public class InstantiatePowerUps : MonoBehaviour {
 
 		else if(gliderTime<BunnyScript.deltaTime){
 
-			float scale = Random.Range (0, 2) * 1.5f - 0.75f;
-			Vector3 gliderPos = new Vector3(scale,0.5f,distance);
+			float x = Random.Range (0, 2) * 1.5f - 0.75f;
+			Vector3 gliderPos = new Vector3(x,0.5f,distance);
 			gliderTime = BunnyScript.deltaTime + gliderDutation;
 			Instantiate(glider, gliderPos, Quaternion.identity);
 		}
