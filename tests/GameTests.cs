@@ -11,14 +11,14 @@ using Random = UnityEngine.Random;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test for each job, through the example's own scenes and commands, then the rules the jobs
-/// rest on.
+/// One test for each thing the game does, through the example's own scenes and commands, then the
+/// rules those rest on.
 /// </summary>
-public class JobTests {
+public class GameTests {
 
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests(){
+	public GameTests(){
 		Console.SetOut(output);
 		PlayerPrefs.DeleteAll();
 		Host.SetOnline(true);
