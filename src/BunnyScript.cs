@@ -394,8 +394,6 @@ public class BunnyScript : MonoBehaviour {
             }//running animations
             if (PowerUpsTrigger.glider)//only for gliding to align to two lane
             {
-                // While gliding, GliderRun plays once the current clip, such as a lane change, has ended.
-                if (!anim.isPlaying) anim.Play("GliderRun");
                 transform.position = Vector3.Slerp(transform.position, new Vector3(transform.position.x, 5f, transform.position.z), 0.0175f);
             }
             if (dir == "Down")

@@ -49,7 +49,7 @@ public class SingleLineTraffic : MonoBehaviour {
 				cangenerate = false;
 
 				// range grows in steps of 10, with at most one more step per 50 s of play, which
-				// shortens the spawn spacing; it stays below duration, so the spacing stays above 0.
+				// shortens the spawn spacing; kept below duration, the spacing stays above 0.
 				range = Random.Range(0,Mathf.Min((int)(Time.timeSinceLevelLoad / 50), duration / 10))*10;
 				int trafficcarIdx = Random.Range(0 , trafficcarobj.Length);
 				Vector3 spawnPoint = new Vector3(xposition,0, BunnyScript.posZ + distance + Random.Range(0,10));
